@@ -268,8 +268,26 @@ public class GameData : MonoBehaviour
 
     }
 
+    /// <summary>
+    /// Saved progress from the phone: '|'-separated numbers, one a level, into levelStarAry
+    /// ("star") or levelScoreAry ("score").
+    /// </summary>
     public static void LoadGameData(string Type, string Data)
     {
+        ArrayList tmpAry = Type.Equals("star") ? levelStarAry : Type.Equals("score") ? levelScoreAry : null;
+        if (tmpAry == null || Data == null)
+        {
+            return;
+        }
+        string[] tmpArray = Data.Split('|');
+        for (int i = 0; i < tmpArray.Length && i < tmpAry.Count; i++)
+        {
+            int value;
+            if (int.TryParse(tmpArray[i], out value))
+            {
+                tmpAry[i] = value;
+            }
+        }
     }
 
     /// <summary>

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class LifeTimer : BaseSprite
+public class LifeTimer : Sprite
 {
 	public GameObject lifeTiao;
 	public GameObject TimeFire_link;

@@ -13,7 +13,7 @@ public class PageInterface :AdapteInterface{
     public Popup PopUp_link;
     private Popup PopupObj = null;
 
-    public void OnInit( GameControl game ) {
+    public virtual void OnInit( GameControl game ) {
         Control = game;
     }
 

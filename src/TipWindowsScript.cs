@@ -40,6 +40,7 @@ public class TipWIndowsScript : WindowsBase
         // Para must hold "N" as an int index into Tip_link and Tip_row, and "x" and "y" as floats
         // in world units.
         int num = (int)Para["N"];
+        (CloseButton.GetComponent("GameButton") as GameButton).addEventListener(Event.EVENT_MOUSE_UP, CloseHandle);
         float a = CoordinateSystem.UnityYToFlashY((float)Para["y"] * 100f);
         float num2 = (float)Tip_row[num] * row_height;
         GameObject gameObject = Object.Instantiate(Tip_link[num]) as GameObject;
@@ -84,6 +85,11 @@ public class TipWIndowsScript : WindowsBase
             Arrow_Obj.transform.eulerAngles = new Vector3(0f, 0f, z2);
             TipInfo.transform.position = new Vector3(x2, num9, 0f);
         }
+    }
+
+    public void CloseHandle()
+    {
+        (Game as TipEx).CloseTipHandle();
     }
 
     public void Dispose()
