@@ -129,7 +129,8 @@ public class GameTests
         Play.Do(Play.AnyGroup(), "wait 2");
         int score = main.score;
         string printed = Play.Do("wait 45");
-        Assert.Contains("audio: GameOverClip", printed);
+        // The eighth new row finds a block in the top row.
+        Assert.Equal(8, printed.Split("audio: GameOverClip")[0].Split("audio: AddRowClip").Length - 1);
         Assert.Contains("android: onEvent SubmitScoreAuto", printed);
         Assert.Equal(score, PlayerPrefs.GetInt("HIGHSCORES"));
         Assert.Contains("game over: score " + score + " best " + score, Play.Do("wait 3", "show"));
