@@ -275,7 +275,7 @@ public class GameData : MonoBehaviour
     public static void LoadGameData(string Type, string Data)
     {
         ArrayList tmpAry = Type.Equals("star") ? levelStarAry : Type.Equals("score") ? levelScoreAry : null;
-        if (tmpAry == null || Data == null)
+        if (tmpAry == null)
         {
             return;
         }

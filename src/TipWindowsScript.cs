@@ -40,7 +40,7 @@ public class TipWIndowsScript : WindowsBase
         // Para must hold "N" as an int index into Tip_link and Tip_row, and "x" and "y" as floats
         // in world units.
         int num = (int)Para["N"];
-        (CloseButton.GetComponent("GameButton") as GameButton).addEventListener(Event.EVENT_MOUSE_UP, CloseHandle);
+        CloseButton.GetComponent<GameButton>().addEventListener(Event.EVENT_MOUSE_UP, CloseHandle);
         float a = CoordinateSystem.UnityYToFlashY((float)Para["y"] * 100f);
         float num2 = (float)Tip_row[num] * row_height;
         GameObject gameObject = Object.Instantiate(Tip_link[num]) as GameObject;

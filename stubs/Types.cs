@@ -9,7 +9,7 @@ namespace UnityEngine
     public struct Vector3
     {
         public float x, y, z;
-        public Vector3(float x, float y, float z = 0f) { this.x = x; this.y = y; this.z = z; }
+        public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
         public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
         public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
         public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
@@ -47,7 +47,6 @@ namespace UnityEngine
     public static class Mathf
     {
         public static int Abs(int f) { return System.Math.Abs(f); }
-        public static float Abs(float f) { return System.Math.Abs(f); }
         public static float Floor(float f) { return (float)System.Math.Floor(f); }
         public static int FloorToInt(float f) { return (int)System.Math.Floor(f); }
         public static float Ceil(float f) { return (float)System.Math.Ceiling(f); }
