@@ -15,7 +15,11 @@ public static class Scenes
         GameObject root = new GameObject("Templates");
         root.SetActive(false);
         templates = root.transform;
-        digits = null;
+        digits = Template<Num>("num");
+        digits.MainNum = Arts("MainNum", 10);
+        digits.WinNum = Arts("WinNum", 10);
+        digits.PopNum = Arts("PopNum", 10);
+        counter = Template<ChangeTweenNum>("Effect_Link");
         switch (scene)
         {
             case "game": return Game();
@@ -145,14 +149,6 @@ public static class Scenes
 
     private static GameScoreScript Score(string name, Transform parent, string type, int wei)
     {
-        if (digits == null)
-        {
-            digits = Template<Num>("num");
-            digits.MainNum = Arts("MainNum", 10);
-            digits.WinNum = Arts("WinNum", 10);
-            digits.PopNum = Arts("PopNum", 10);
-            counter = Template<ChangeTweenNum>("Effect_Link");
-        }
         GameScoreScript score = Part<GameScoreScript>(name, parent);
         score.num = digits;
         score.Effect_Link = counter;
