@@ -74,9 +74,8 @@ public class AndroidInterface : PhoneInterface
 			if(activity == null){
 				init();
 			}
-			// This sender, like the share, ad and toast ones below, calls the bridge even when
-			// GameData.IsDebug is true.
-			activity.Call("onEvent",tmp_str);
+			if(!GameData.IsDebug)
+				activity.Call("onEvent",tmp_str);
 		}
 	}
 	
@@ -135,7 +134,8 @@ public class AndroidInterface : PhoneInterface
 		if(activity == null){
 			init();
 		}
-		activity.Call("onEvent",tmp_str);
+		if(!GameData.IsDebug)
+			activity.Call("onEvent",tmp_str);
 	}
 	
 	public void ShowFeedBack(){
@@ -143,7 +143,8 @@ public class AndroidInterface : PhoneInterface
 		if(activity == null){
 			init();
 		}
-		activity.Call("onEvent",tmp_str);
+		if(!GameData.IsDebug)
+			activity.Call("onEvent",tmp_str);
 	}
 	
 	public void ShowFaceBook(){
@@ -151,7 +152,8 @@ public class AndroidInterface : PhoneInterface
 		if(activity == null){
 			init();
 		}
-		activity.Call("onEvent",tmp_str);
+		if(!GameData.IsDebug)
+			activity.Call("onEvent",tmp_str);
 	}
 
 	public void ShowTwitter(){
@@ -159,7 +161,8 @@ public class AndroidInterface : PhoneInterface
 		if(activity == null){
 			init();
 		}
-		activity.Call("onEvent",tmp_str);
+		if(!GameData.IsDebug)
+			activity.Call("onEvent",tmp_str);
 	}
 	
 	public void ShowShare(){
@@ -167,7 +170,8 @@ public class AndroidInterface : PhoneInterface
 		if(activity == null){
 			init();
 		}
-		activity.Call("onEvent",tmp_str);
+		if(!GameData.IsDebug)
+			activity.Call("onEvent",tmp_str);
 	}
 	
 	public void ShowInterstitial(){
@@ -175,7 +179,8 @@ public class AndroidInterface : PhoneInterface
 		if(activity == null){
 			init();
 		}
-		activity.Call("onEvent",tmp_str);
+		if(!GameData.IsDebug)
+			activity.Call("onEvent",tmp_str);
 	}
 	
 	public void HideAd(){

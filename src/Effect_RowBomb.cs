@@ -68,10 +68,10 @@ public class Effect_RowBomb : Sprite
 		
 		float time = (float)Para ["Percent"];
 
-		// Fades only over the last 40%: at Percent 0.8 alpha is (1-0.8)/0.6, about 0.33, and it
+		// Fades only over the last 40%: at Percent 0.8 alpha is (1-0.8)/0.4, 0.5, and it
 		// reaches 0 at 1.
 		if(time>0.6f)
-		RowBomb_BG_Obj.alpha = (1-time)/(0.6f);
+		RowBomb_BG_Obj.alpha = (1-time)/(0.4f);
 
 		// easeOutBack overshoots past 1 before settling, so spark spread and bar scale briefly
 		// exceed their end values.

@@ -121,9 +121,10 @@ public class IntervalTimer : MonoBehaviour
 					float currentTime = Time.time;
 					if (currentTime - LastTime >= timeValue)
 					{
-						// Running is cleared before the callback, so the handler may start the
-						// timer again.
+						// Running and LastTime are cleared before the callback, so the handler
+						// may start the timer again.
 						Running = false;
+						LastTime = 0;
 						CallBack(completeHandle, completePara);
 					}
 					else
@@ -153,6 +154,7 @@ public class IntervalTimer : MonoBehaviour
 					if (currentTime - LastTime >= timeValue)
 					{
 						Running = false;
+						LastTime = 0;
 						if (updateHandle != null)
 						{
 							CallBack(updateHandle, updatePara);
@@ -177,8 +179,12 @@ public class IntervalTimer : MonoBehaviour
 		if (Pause)
 		{
 			// Shifts the start by the paused span. Paused at 12 and resumed at 15 turns LastTime
-			// 10 into 13, keeping 2 s elapsed.
-			LastTime = LastTime + Time.time - PauseTimes;
+			// 10 into 13, keeping 2 s elapsed. A timer paused before its first timed frame stays
+			// unstarted.
+			if (LastTime != 0)
+			{
+				LastTime = LastTime + Time.time - PauseTimes;
+			}
 			Pause = false;
 		}
 	}
@@ -196,9 +202,9 @@ public class IntervalTimer : MonoBehaviour
 	{
 		if (updatePara.Contains(Key))
 		{
-			updatePara.Remove(Key);
+			return updatePara[Key];
 		}
-		return updatePara[Key];
+		return null;
 	}
 	
 	public float GetOnTimeLeftTime ()

@@ -861,6 +861,10 @@ public class MainPage : PageInterface {
 		PauseTimes = Mathf.FloorToInt(Time.time * 1000);
 		pauseBool = true;
 		nextTimer.PauseTimer();
+		addTimer.PauseTimer();
+		explodeTimer.PauseTimer();
+		fallTimer.PauseTimer();
+		mergeTimer.PauseTimer();
 		Hide();
 		ShowPausedWins();
 		if(level>1){
@@ -892,6 +896,10 @@ public class MainPage : PageInterface {
 		lastRowTime = lastRowTime + Mathf.FloorToInt(Time.time * 1000) - PauseTimes;
 		GameData.HideAd();
 		nextTimer.ResumeTimer();
+		addTimer.ResumeTimer();
+		explodeTimer.ResumeTimer();
+		fallTimer.ResumeTimer();
+		mergeTimer.ResumeTimer();
 		PauseWins_Obj.Dispose();
 		PauseWins_Obj = null;
 		Show();

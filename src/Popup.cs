@@ -93,23 +93,23 @@ public class Popup : WindowsBase {
 		}
 		// Centring pass runs after all heights are summed, so every part shifts by the same
 		// amount. Example: title 42 plus message 40 plus bottom button 40 gives init_y 122, and
-		// each part moves up Mathf.Ceil(0.61) = 1 world unit and left 1.1.
+		// each part moves up 0.61 world units and left 1.1.
 		for(int i=0;i<ObjAry.Count;i++){
 			if(ObjAry[i] is wintop){
 				wintop aWintop = ObjAry[i] as wintop;
-		   		aWintop.transform.position = new Vector3(aWintop.transform.position.x-1.1f,aWintop.transform.position.y + Mathf.Ceil(init_y/2/100),aWintop.transform.position.z);
+		   		aWintop.transform.position = new Vector3(aWintop.transform.position.x-1.1f,aWintop.transform.position.y + init_y/2/100,aWintop.transform.position.z);
 			}else if(ObjAry[i] is wintopMess){
 				wintopMess aWintopMess = ObjAry[i] as wintopMess;
-		   		aWintopMess.transform.position = new Vector3(aWintopMess.transform.position.x-1.1f,aWintopMess.transform.position.y + Mathf.Ceil(init_y/2/100),aWintopMess.transform.position.z);
+		   		aWintopMess.transform.position = new Vector3(aWintopMess.transform.position.x-1.1f,aWintopMess.transform.position.y + init_y/2/100,aWintopMess.transform.position.z);
 			}else if(ObjAry[i] is wincenterbutton){
 				wincenterbutton aWincenterbutton = ObjAry[i] as wincenterbutton;
-		   		aWincenterbutton.transform.position = new Vector3(aWincenterbutton.transform.position.x-1.1f,aWincenterbutton.transform.position.y + Mathf.Ceil(init_y/2/100),aWincenterbutton.transform.position.z);
+		   		aWincenterbutton.transform.position = new Vector3(aWincenterbutton.transform.position.x-1.1f,aWincenterbutton.transform.position.y + init_y/2/100,aWincenterbutton.transform.position.z);
 			}else if(ObjAry[i] is winButtomButton){
 				winButtomButton aWinButtomButton = ObjAry[i] as winButtomButton;
-				aWinButtomButton.transform.position = new Vector3(aWinButtomButton.transform.position.x-1.1f,aWinButtomButton.transform.position.y + Mathf.Ceil(init_y/2/100),aWinButtomButton.transform.position.z);
+				aWinButtomButton.transform.position = new Vector3(aWinButtomButton.transform.position.x-1.1f,aWinButtomButton.transform.position.y + init_y/2/100,aWinButtomButton.transform.position.z);
 			}else if (ObjAry[i] is winImageload){
 				winImageload aWinImageload = ObjAry[i] as winImageload;
-				aWinImageload.transform.position = new Vector3(aWinImageload.transform.position.x-1.1f,aWinImageload.transform.position.y + Mathf.Ceil(init_y/2/100),aWinImageload.transform.position.z);
+				aWinImageload.transform.position = new Vector3(aWinImageload.transform.position.x-1.1f,aWinImageload.transform.position.y + init_y/2/100,aWinImageload.transform.position.z);
 			}
 		}
 		// Starts the scale-in only after layout is final, since ScaleFrom animates from zero to

@@ -50,7 +50,7 @@ public class TipWIndowsScript : WindowsBase
         // 24-high centre piece.
         float num3 = num2 + 10f;
         Center_BG.transform.localScale = new Vector3(1f, num3 / center_height, 1f);
-        float num4 = CoordinateSystem.UnityYToFlashY(Center_BG.transform.position.y);
+        float num4 = CoordinateSystem.UnityYToFlashY(Center_BG.transform.position.y * 100f);
         // Flash y grows downward, so the top piece sits half the centre plus half its own height
         // above the centre.
         float num5 = num4 - num3 / 2f - top_height / 2f;
@@ -72,7 +72,7 @@ public class TipWIndowsScript : WindowsBase
             float num8 = Arrow_Obj.transform.position.y + arrow_height / 100f + buttom_height / 100f + num3 / 2f / 100f;
             // The arrow is rotated to face from the box toward the target; 57.29578 converts
             // radians to degrees.
-            float z = Mathf.Atan2(Arrow_Obj.transform.position.y - TipInfo.transform.position.y, Arrow_Obj.transform.position.x - TipInfo.transform.position.x) * 57.29578f;
+            float z = Mathf.Atan2(Arrow_Obj.transform.position.y - num8, Arrow_Obj.transform.position.x - x) * 57.29578f;
             Arrow_Obj.transform.eulerAngles = new Vector3(0f, 0f, z);
             TipInfo.transform.position = new Vector3(x, num8, 0f);
         }
@@ -81,7 +81,7 @@ public class TipWIndowsScript : WindowsBase
             Arrow_Obj.transform.position = new Vector3((float)Para["x"], (float)Para["y"], 0f);
             float x2 = TipInfo.transform.position.x;
             float num9 = Arrow_Obj.transform.position.y - arrow_height / 100f - top_height / 100f - num3 / 2f / 100f;
-            float z2 = Mathf.Atan2(Arrow_Obj.transform.position.y - TipInfo.transform.position.y, Arrow_Obj.transform.position.x - TipInfo.transform.position.x) * 57.29578f;
+            float z2 = Mathf.Atan2(Arrow_Obj.transform.position.y - num9, Arrow_Obj.transform.position.x - x2) * 57.29578f;
             Arrow_Obj.transform.eulerAngles = new Vector3(0f, 0f, z2);
             TipInfo.transform.position = new Vector3(x2, num9, 0f);
         }

@@ -104,7 +104,12 @@ public class GameTests
     public void PauseResumeMenuMoreMusicAndSound()
     {
         MainPage main = Play.Game();
-        Play.Do("wait 1");
+        // Paused while a new row slides up, the board waits for the resume.
+        string slid = "";
+        for (int i = 0; i < 600 && !slid.Contains("audio: AddRowClip"); i++) slid = Play.Do("wait 0");
+        Play.Do("tap PauseButton");
+        Assert.DoesNotContain("audio: AddRowClip", Play.Do("wait 30"));
+        Play.Do("tap ReumseBtn", "wait 1");
         Assert.Contains("android: onEvent ShowAds", Play.Do("tap PauseButton"));
         float bar = main.timeBar.transform.localScale.x;
         Assert.Contains("windows: Pausewins", Play.Do("wait 3", "show"));
@@ -169,6 +174,20 @@ public class GameTests
         Assert.Equal(new object[] { 3, 2, 1, 0 }, GameData.levelStarAry.GetRange(0, 4).ToArray());
         Assert.Equal(new object[] { 500, 400, 0 }, GameData.levelScoreAry.GetRange(0, 3).ToArray());
         Assert.Equal(0, PlayerPrefs.GetInt("VerifyGame"));
+        // A debug build fetches no activity and sends nothing.
+        Play.Reset();
+        GameData.IsDebug = true;
+        PlayerPrefs.SetInt("InterAd_rate", 10);
+        PlayerPrefs.SetInt("HIGHSCORES", 50);
+        Play.Start();
+        Play.Do("tap PlayButton", "wait 1");
+        Play.One<MainPage>().level = 2;
+        printed = Play.Do("tap PauseButton", "send AndroidManager SubmitHighScore", "send AndroidManager TostMessage hi",
+                          "send AndroidManager ShowFeedBack", "send AndroidManager ShowFaceBook", "send AndroidManager ShowTwitter",
+                          "send AndroidManager ShowShare");
+        Assert.Contains("ShowAd", printed);
+        Assert.DoesNotContain("android:", printed);
+        Assert.Equal(50, GameData.SubmitHighScore);
     }
 
     [Fact]

@@ -156,6 +156,14 @@ public class RuleTests
         Engine.Run(0.2f);
         Assert.Equal(1, receiver.done);
         Assert.False(timer.isRunning());
+        Assert.Equal(receiver.percents.Last(), timer.GetCompleteParavalue("Percent"));
+        Assert.Equal(receiver.percents.Last(), timer.GetCompleteParavalue("Percent"));
+        // Started again once finished, it counts its new period afresh.
+        timer.StartIntervalOneTime("Done", null, holder, 0.5f, 0f);
+        Engine.Run(0.3f);
+        Assert.Equal(1, receiver.done);
+        Engine.Run(0.3f);
+        Assert.Equal(2, receiver.done);
     }
 
     /// <summary>The digits a display shows, highest first, and their offsets from it.</summary>

@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -70,5 +71,11 @@ public class ScreenTests
         Assert.Equal(new Vector3(0, 2, 0), GameObject.Find("Arrow_link(Clone)").transform.position);
         Assert.Contains("windows: \n", Play.Do("tap CloseButton", "show"));
         Assert.False(Play.Live("Arrow_link(Clone)"));
+        // Beside its spot, the arrow points from where the box ends up.
+        Play.One<TipEx>().ShowHint(new Hashtable { { "N", 1 }, { "x", 1f }, { "y", 2f }, { "DelayTime", 0.1f } });
+        Play.Do("wait 0.2");
+        Transform arrow = GameObject.Find("Arrow_link(Clone)").transform;
+        Vector3 box = Play.One<TipWIndowsScript>().TipInfo.transform.position;
+        Assert.Equal(Mathf.Atan2(arrow.position.y - box.y, arrow.position.x - box.x) * 57.29578f, arrow.eulerAngles.z, 3);
     }
 }
