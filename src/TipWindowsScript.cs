@@ -39,51 +39,50 @@ public class TipWIndowsScript : WindowsBase
     {
         // Para must hold "N" as an int index into Tip_link and Tip_row, and "x" and "y" as floats
         // in world units.
-        int num = (int)Para["N"];
+        int tipIndex = (int)Para["N"];
         CloseButton.GetComponent<GameButton>().addEventListener(Event.EVENT_MOUSE_UP, CloseHandle);
-        float a = CoordinateSystem.UnityYToFlashY((float)Para["y"] * 100f);
-        float num2 = (float)Tip_row[num] * row_height;
-        GameObject gameObject = Object.Instantiate(Tip_link[num]) as GameObject;
-        gameObject.transform.parent = TipInfo.transform;
-        gameObject.transform.position = new Vector3(0f, 0.1f, 0f);
+        float targetY = CoordinateSystem.UnityYToFlashY((float)Para["y"] * 100f);
+        float rowsHeight = Tip_row[tipIndex] * row_height;
+        GameObject tip = Object.Instantiate(Tip_link[tipIndex]) as GameObject;
+        tip.transform.parent = TipInfo.transform;
+        tip.transform.position = new Vector3(0f, 0.1f, 0f);
         // Centre height is rows times 26 plus 10 padding: 3 rows give 88, a scale of 88/24 on the
         // 24-high centre piece.
-        float num3 = num2 + 10f;
-        Center_BG.transform.localScale = new Vector3(1f, num3 / center_height, 1f);
-        float num4 = CoordinateSystem.UnityYToFlashY(Center_BG.transform.position.y * 100f);
+        float centerSize = rowsHeight + 10f;
+        Center_BG.transform.localScale = new Vector3(1f, centerSize / center_height, 1f);
+        float centerY = CoordinateSystem.UnityYToFlashY(Center_BG.transform.position.y * 100f);
         // Flash y grows downward, so the top piece sits half the centre plus half its own height
         // above the centre.
-        float num5 = num4 - num3 / 2f - top_height / 2f;
-        float num6 = num4 + num3 / 2f + buttom_height / 2f;
-        Top_BG.transform.position = new Vector3(0f, CoordinateSystem.FlashYToUnityY(num5) / 100f, 0f);
-        Buttom_BG.transform.position = new Vector3(0f, CoordinateSystem.FlashYToUnityY(num6) / 100f, 0f);
+        float topY = centerY - centerSize / 2f - top_height / 2f;
+        float bottomY = centerY + centerSize / 2f + buttom_height / 2f;
+        Top_BG.transform.position = new Vector3(0f, CoordinateSystem.FlashYToUnityY(topY) / 100f, 0f);
+        Buttom_BG.transform.position = new Vector3(0f, CoordinateSystem.FlashYToUnityY(bottomY) / 100f, 0f);
         CloseButton.transform.position = new Vector3(0f, Buttom_BG.transform.position.y - 0.14f, CloseButton.transform.position.z);
         // Total box height: 24 + centre + 24 + 10; with 3 rows this is 146.
-        float num7 = top_height + num3 + buttom_height + 10f;
-        Arrow_Obj = (Object.Instantiate(Arrow_link) as Animator);
-        Arrow_Obj.transform.parent = base.transform;
+        float boxHeight = top_height + centerSize + buttom_height + 10f;
+        Arrow_Obj = Object.Instantiate(Arrow_link) as Animator;
+        Arrow_Obj.transform.parent = transform;
         // When the box and arrow would not fit below the target within 100 of the bottom edge, the
         // box is placed above the target instead.
-        if (a + num7 + arrow_height + 20f > CoordinateSystem.Clip_height - 100f)
+        if (targetY + boxHeight + arrow_height + 20f > CoordinateSystem.Clip_height - 100f)
         {
             Arrow_Obj.transform.position = new Vector3((float)Para["x"], (float)Para["y"], 0f);
-            float x = TipInfo.transform.position.x;
+            float boxX = TipInfo.transform.position.x;
             // Distances are in Flash pixels and are divided by 100 to convert to world units.
-            float num8 = Arrow_Obj.transform.position.y + arrow_height / 100f + buttom_height / 100f + num3 / 2f / 100f;
-            // The arrow is rotated to face from the box toward the target; 57.29578 converts
-            // radians to degrees.
-            float z = Mathf.Atan2(Arrow_Obj.transform.position.y - num8, Arrow_Obj.transform.position.x - x) * 57.29578f;
-            Arrow_Obj.transform.eulerAngles = new Vector3(0f, 0f, z);
-            TipInfo.transform.position = new Vector3(x, num8, 0f);
+            float boxY = Arrow_Obj.transform.position.y + arrow_height / 100f + buttom_height / 100f + centerSize / 2f / 100f;
+            // The arrow is rotated to face from the box toward the target.
+            float angle = Mathf.Atan2(Arrow_Obj.transform.position.y - boxY, Arrow_Obj.transform.position.x - boxX) * Mathf.Rad2Deg;
+            Arrow_Obj.transform.eulerAngles = new Vector3(0f, 0f, angle);
+            TipInfo.transform.position = new Vector3(boxX, boxY, 0f);
         }
         else
         {
             Arrow_Obj.transform.position = new Vector3((float)Para["x"], (float)Para["y"], 0f);
-            float x2 = TipInfo.transform.position.x;
-            float num9 = Arrow_Obj.transform.position.y - arrow_height / 100f - top_height / 100f - num3 / 2f / 100f;
-            float z2 = Mathf.Atan2(Arrow_Obj.transform.position.y - num9, Arrow_Obj.transform.position.x - x2) * 57.29578f;
-            Arrow_Obj.transform.eulerAngles = new Vector3(0f, 0f, z2);
-            TipInfo.transform.position = new Vector3(x2, num9, 0f);
+            float boxX = TipInfo.transform.position.x;
+            float boxY = Arrow_Obj.transform.position.y - arrow_height / 100f - top_height / 100f - centerSize / 2f / 100f;
+            float angle = Mathf.Atan2(Arrow_Obj.transform.position.y - boxY, Arrow_Obj.transform.position.x - boxX) * Mathf.Rad2Deg;
+            Arrow_Obj.transform.eulerAngles = new Vector3(0f, 0f, angle);
+            TipInfo.transform.position = new Vector3(boxX, boxY, 0f);
         }
     }
 
@@ -102,6 +101,6 @@ public class TipWIndowsScript : WindowsBase
             Arrow_Obj = null;
         }
         base.Dispose();
-        Object.Destroy(base.gameObject);
+        Object.Destroy(gameObject);
     }
 }

@@ -118,8 +118,7 @@ public class TrailLine1 : Sprite
 		if(tmpNum == 2)
 		{
 			tmpNum = 0;
-			// 57.29578 converts radians to degrees for the rotation.
-			TrailLineObj.SetHeadEulerAngles(Mathf.Atan2 ((newU_y-old_y),(newU_x-old_x))*57.29578f);
+			TrailLineObj.SetHeadEulerAngles(Mathf.Atan2 ((newU_y-old_y),(newU_x-old_x))*Mathf.Rad2Deg);
 
 			old_x = newU_x;
 			old_y = newU_y;

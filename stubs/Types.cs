@@ -46,6 +46,7 @@ namespace UnityEngine
 
     public static class Mathf
     {
+        public const float Rad2Deg = 57.29578f;
         public static int Abs(int f) { return System.Math.Abs(f); }
         public static float Floor(float f) { return (float)System.Math.Floor(f); }
         public static int FloorToInt(float f) { return (int)System.Math.Floor(f); }
