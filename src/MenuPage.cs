@@ -67,35 +67,35 @@ public class MenuPage : PageInterface
                 MoreButton.addEventListener(Event.EVENT_MOUSE_UP, MoreHandle);
             }
             SetButton.addEventListener(Event.EVENT_MOUSE_UP, SetHandle);
-            Hashtable hashtable = new Hashtable();
-            hashtable.Add("Type", 3);
+            Hashtable playPara = new Hashtable();
+            playPara.Add("Type", 3);
             // Every icon animation gets its own table because each has its own start delay and
             // pause, which staggers them so they do not move in step.
-            Play_Anim.init(hashtable);
-            Hashtable hashtable2 = new Hashtable();
-            hashtable2.Add("Type", 4);
-            hashtable2.Add("StartDelay", 0.5f);
-            hashtable2.Add("CenterPaused", 8f);
-            Icon_Anim.init(hashtable2);
-            Hashtable hashtable3 = new Hashtable();
-            hashtable3.Add("Type", 4);
-            hashtable3.Add("StartDelay", 0.2f);
-            hashtable3.Add("CenterPaused", 4f);
-            Rank_Anim.init(hashtable3);
-            Hashtable hashtable4 = new Hashtable();
-            hashtable4.Add("Type", 4);
-            hashtable4.Add("StartDelay", 0.9f);
-            hashtable4.Add("CenterPaused", 5f);
-            More_Anim.init(hashtable4);
-            Hashtable hashtable5 = new Hashtable();
-            hashtable5.Add("Type", 4);
-            hashtable5.Add("StartDelay", 2f);
-            hashtable5.Add("CenterPaused", 6f);
-            Set_Anim.init(hashtable5);
-            // Random.Range with ints excludes the upper bound, so num is 0 to 9 and each popup has
+            Play_Anim.init(playPara);
+            Hashtable iconPara = new Hashtable();
+            iconPara.Add("Type", 4);
+            iconPara.Add("StartDelay", 0.5f);
+            iconPara.Add("CenterPaused", 8f);
+            Icon_Anim.init(iconPara);
+            Hashtable rankPara = new Hashtable();
+            rankPara.Add("Type", 4);
+            rankPara.Add("StartDelay", 0.2f);
+            rankPara.Add("CenterPaused", 4f);
+            Rank_Anim.init(rankPara);
+            Hashtable morePara = new Hashtable();
+            morePara.Add("Type", 4);
+            morePara.Add("StartDelay", 0.9f);
+            morePara.Add("CenterPaused", 5f);
+            More_Anim.init(morePara);
+            Hashtable setPara = new Hashtable();
+            setPara.Add("Type", 4);
+            setPara.Add("StartDelay", 2f);
+            setPara.Add("CenterPaused", 6f);
+            Set_Anim.init(setPara);
+            // Random.Range with ints excludes the upper bound, so roll is 0 to 9 and each popup has
             // an even five-in-ten chance.
-            int num = Random.Range(0, 10);
-            if (num < 5)
+            int roll = Random.Range(0, 10);
+            if (roll < 5)
             {
                 ShowPopUpRate(false);
             }
@@ -109,7 +109,7 @@ public class MenuPage : PageInterface
     public void RankHandle()
     {
         // A live settings window blocks this action, so taps on the menu behind it do nothing.
-        if (!(Setwins_Obj != null))
+        if (Setwins_Obj == null)
         {
             Control.Sound.PlaySound(GameConfig.BubbleClip, 0.3f, 0f);
             GameData.ShowLeaderBoard();
@@ -118,7 +118,7 @@ public class MenuPage : PageInterface
 
     public void MoreHandle()
     {
-        if (!(Setwins_Obj != null))
+        if (Setwins_Obj == null)
         {
             Control.Sound.PlaySound(GameConfig.BubbleClip, 0.3f, 0f);
             GameData.ShowMoreGame();
@@ -127,7 +127,7 @@ public class MenuPage : PageInterface
 
     public void PlayHandle()
     {
-        if (!(Setwins_Obj != null))
+        if (Setwins_Obj == null)
         {
             Control.Sound.PlaySound(GameConfig.BubbleClip, 0.3f, 0f);
             Control.MenuPlayHandle();
@@ -139,12 +139,12 @@ public class MenuPage : PageInterface
         // The click sound plays even when the window is already open, but only one instance is
         // ever created.
         Control.Sound.PlaySound(GameConfig.BubbleClip, 0.3f, 0f);
-        if (!(Setwins_Obj != null))
+        if (Setwins_Obj == null)
         {
             Setwins_Obj = (Pausewins)Object.Instantiate(Setwins_link);
             // The window is parented under this page so it is destroyed with the page and drawn in
             // its space.
-            Setwins_Obj.transform.parent = base.transform;
+            Setwins_Obj.transform.parent = transform;
             Setwins_Obj.Game = this;
             Setwins_Obj.init();
         }
@@ -165,6 +165,6 @@ public class MenuPage : PageInterface
         // Only the play listener is removed here; the page object is destroyed right after.
         PlayButton.removeEventListener(Event.EVENT_MOUSE_UP, PlayHandle);
         base.Dispose();
-        Object.Destroy(base.gameObject);
+        Object.Destroy(gameObject);
     }
 }

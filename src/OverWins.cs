@@ -41,17 +41,17 @@ public class OverWins : WindowsBase
         {
             // Tween step is a twentieth of the score, at least 5: a score of 300 counts in steps
             // of 15, a score of 40 in steps of 5.
-            int num = Score / 20;
-            if (num < 5)
+            int addNum = Score / 20;
+            if (addNum < 5)
             {
-                num = 5;
+                addNum = 5;
             }
-            Hashtable hashtable = new Hashtable();
-            hashtable.Add("addNum", num);
-            hashtable.Add("updateCallback", "UpdateScore");
-            hashtable.Add("callback", "ShowBestScore");
-            hashtable.Add("callbackTarget", base.gameObject);
-            ScoreNum.TweenToNumber(Score, hashtable);
+            Hashtable para = new Hashtable();
+            para.Add("addNum", addNum);
+            para.Add("updateCallback", "UpdateScore");
+            para.Add("callback", "ShowBestScore");
+            para.Add("callbackTarget", gameObject);
+            ScoreNum.TweenToNumber(Score, para);
         }
         else
         {
@@ -70,17 +70,17 @@ public class OverWins : WindowsBase
         int highScore = GameData.getHighScore();
         if (highScore > 0)
         {
-            int num = GameData.getHighScore() / 20;
-            if (num < 5)
+            int addNum = GameData.getHighScore() / 20;
+            if (addNum < 5)
             {
-                num = 5;
+                addNum = 5;
             }
-            Hashtable hashtable = new Hashtable();
-            hashtable.Add("addNum", num);
-            hashtable.Add("updateCallback", "UpdateScore");
-            hashtable.Add("callback", "showInfoComplete");
-            hashtable.Add("callbackTarget", base.gameObject);
-            BestNum.TweenToNumber(highScore, hashtable);
+            Hashtable para = new Hashtable();
+            para.Add("addNum", addNum);
+            para.Add("updateCallback", "UpdateScore");
+            para.Add("callback", "showInfoComplete");
+            para.Add("callbackTarget", gameObject);
+            BestNum.TweenToNumber(highScore, para);
         }
         else
         {
@@ -123,6 +123,6 @@ public class OverWins : WindowsBase
     public void Dispose()
     {
         base.Dispose();
-        Object.Destroy(base.gameObject);
+        Object.Destroy(gameObject);
     }
 }

@@ -122,6 +122,6 @@ public class Pausewins : WindowsBase
     public void Dispose()
     {
         base.Dispose();
-        Object.Destroy(base.gameObject);
+        Object.Destroy(gameObject);
     }
 }

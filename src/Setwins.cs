@@ -93,6 +93,6 @@ public class Setwins : WindowsBase
     public void Dispose()
     {
         base.Dispose();
-        Object.Destroy(base.gameObject);
+        Object.Destroy(gameObject);
     }
 }
