@@ -70,9 +70,9 @@ public class Effect_starDis : Sprite
 		if (pos_add > 0) {
 						// Pushes the drift further the same way by up to half again, so its sign
 						// never flips.
-						pos_add = pos_add + UnityEngine.Random.Range (0, (float)pos_add / 2);
+						pos_add = pos_add + UnityEngine.Random.Range (0, pos_add / 2);
 				} else {
-						pos_add = pos_add + UnityEngine.Random.Range ((float)pos_add / 2, 0);
+						pos_add = pos_add + UnityEngine.Random.Range (pos_add / 2, 0);
 				}
 		Rot_add = 8 + UnityEngine.Random.Range (1f, 6f);
 		

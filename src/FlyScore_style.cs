@@ -150,7 +150,6 @@ public class FlyScore_style : Sprite
 		
 		moving2.Dispose();
 		
-		FlyEvent tmp_Score = new FlyEvent(Score);
 		// Listeners get the score only after the number has landed on the counter.
 		dispatch(GameEvent.FLY_SCORE_END, new FlyEvent(Score));
 

@@ -73,14 +73,14 @@ public class GameControl : MonoBehaviour
         // Unverified builds get the lock screen instead of the menu.
         if (GameData.VerifyGame)
         {
-            GAME_STATE = 1;
+            GAME_STATE = (int)STATE.MENUVIEW;
             ChangeScene(true, "Come");
         } else
             ShowLockView();
     }
     public void ShowLockView()
     {
-        GameObject go = (GameObject)Instantiate(LockUILink); ;
+        GameObject go = (GameObject)Instantiate(LockUILink);
         go.transform.parent = transform;
     }
 

@@ -146,11 +146,11 @@ public class GameScoreScript : MonoBehaviour
 			}
 			else
 			{
-				num = (int)(Mathf.Floor(score / Mathf.Pow(10f, (float)i)) % 10);
+				num = (int)(Mathf.Floor(score / Mathf.Pow(10f, i)) % 10);
 				Num numObj = NumList[i] as Num;
 				// A zero digit shows if a higher digit is non-zero (e.g. 305: tens shown because
 				// 305 > 99) or if it is already visible.
-				if (num > 0 || (num == 0 && numObj.visible && score != 0) || score > Mathf.Pow(10f, (float)(i + 1)) - 1)
+				if (num > 0 || (num == 0 && numObj.visible && score != 0) || score > Mathf.Pow(10f, i + 1) - 1)
 				{
 					numWei++;
 					numObj.setNum(num);

@@ -32,13 +32,13 @@ public class LifeTimer : Sprite
 	
 	private void updateBar(){
 		// A full bar is 30 lives, e.g. 15 lives gives a target scale of 0.5.
-		float target =(float)(t_life) / 30f;
+		float target = t_life / 30f;
 		float changeNum = target- lifeTiao.transform.localScale.x;
 		// Each frame closes 15% of the remaining gap, so the bar eases toward the target.
 		lifeTiao.transform.localScale = new Vector3(lifeTiao.transform.localScale.x + changeNum * 0.15f,1,1);
 		if(TimeFireObj!=null){
 			// Keeps the fire effect at the bar's moving end, 2.1 units times the current scale.
-			TimeFireObj.transform.position = new Vector3(lifeTiao.transform.position.x+2.1f * lifeTiao.transform.localScale.x, base.transform.position.y,0);
+			TimeFireObj.transform.position = new Vector3(lifeTiao.transform.position.x+2.1f * lifeTiao.transform.localScale.x, transform.position.y,0);
 		}
 		int intScale = Mathf.FloorToInt(lifeTiao.transform.localScale.x * 300);
 		// The update stops only once the scale drops below 1/300, so it keeps running while the

@@ -191,7 +191,7 @@ public class MainPage : PageInterface {
 		generateNextBlocks();
 
 		GameData.HideAd();
-		PauseButton.addEventListener(Event.EVENT_MOUSE_UP,(EventHandlerFunction)PauseHandle);
+		PauseButton.addEventListener(Event.EVENT_MOUSE_UP,PauseHandle);
 	}
 	
 	void createBlocks(){

@@ -188,8 +188,8 @@ public class PageInterface :AdapteInterface{
         // GetInt returns 0 when the key is missing, so an app that has never been viewed still
         // shows.
         string TuijianIdKey = GameData.tujian_appId+"_tui";
-        int ttt = PlayerPrefs.GetInt( TuijianIdKey );
-        if( ttt == 1 ){
+        int viewed = PlayerPrefs.GetInt( TuijianIdKey );
+        if( viewed == 1 ){
             return;
         }
         PopupObj = (Popup)UnityEngine.Object.Instantiate( PopUp_link );
