@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-/// <summary>One short test a job of the game scene, as a player would see it.</summary>
+/// <summary>What a player does in the game scene, one short test each, as the player would see it.</summary>
 public class GameTests
 {
     [Fact]

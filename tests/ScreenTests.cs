@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>One short test a test screen: each effect made, moved and gone.</summary>
+/// <summary>The test screens: each effect made, moved and gone.</summary>
 public class ScreenTests
 {
     private static int Alive() { return Engine.objects.Count(o => o.activeInHierarchy); }
